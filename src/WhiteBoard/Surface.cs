@@ -1,0 +1,160 @@
+using System;
+using System.IO;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace WhiteBoard
+{
+	/// <summary>
+	/// Summary description for Surface.
+	/// </summary>
+	public class Surface
+	{		
+		//Image surface that can be drawn to.
+		public Bitmap image;
+		public string filePath;
+		private Rectangle bounds;		
+		public Pen pen;
+		public Font font;
+		private Point contactPoint;
+		public Color surfaceColor;
+		private Size eraserSize = new Size(10,20);
+		private Point lastPoint;		
+		private string currentText;
+		public delegate void UpdateHandler(Image image);
+		public event UpdateHandler OnUpdate;
+		private FileStream stream;
+		private bool noSave;
+
+		public void setColor(Color color)
+		{
+			pen.Color = color;
+		}
+
+		public bool open()
+		{
+			bool result = true;
+			if (!File.Exists(filePath))
+			{
+				image.Save(filePath);
+			}
+			try
+			{
+				// The stream is held open for the surface's lifetime because a bitmap read from a
+				// stream needs that stream kept open, and save() writes back through it.
+				stream = new FileStream(filePath,FileMode.Open,FileAccess.ReadWrite,FileShare.Read);
+				image = (Bitmap)Bitmap.FromStream(stream);		
+				
+				// Throws if no handler is attached, which the catch turns into a memory-only
+				// surface.
+				OnUpdate(image);
+			}
+			catch(Exception)
+			{
+				result = false;
+				noSave = true; 
+				//Serious error: No write access to picture folder.
+				//Will paint to memory only and not save.
+			}
+			return result;
+		}
+
+		public void save()
+		{
+			if (!noSave)
+			{
+				// Writes at the stream's current position and does not truncate, so a smaller PNG
+				// can leave old bytes after its end.
+				image.Save(stream,System.Drawing.Imaging.ImageFormat.Png);
+			}
+		}
+
+		public void connect(Point point)
+		{
+			//Establishes a stable starting point.
+			contactPoint = point;
+			lastPoint = point;
+			currentText = "";
+		}
+
+		public void draw(Point point)
+		{
+			Graphics g = Graphics.FromImage(image);
+			g.SmoothingMode = SmoothingMode.AntiAlias;
+			
+			//Interpolating between mouse points results in a smooth linear spline.
+			g.DrawLine(pen,lastPoint,point);
+			
+			//Makes joints smooth, because DrawLine leaves a lagging gap on the vertices.			
+			RectangleF r = new RectangleF(point.X-pen.Width/2,point.Y-pen.Width/2,pen.Width,pen.Width);
+			// With a 4-pixel pen at (10,10) this fills the circle from (8,8) to (12,12), covering
+			// the line's end cap.
+			g.FillEllipse(new SolidBrush(pen.Color), r);
+			
+			lastPoint = point;
+
+			OnUpdate(image);
+		}
+
+		public void drawText(string text)
+		{
+			// Text is redrawn in the surface colour first to hide the old string, so changing the
+			// text never leaves stale glyphs behind.
+			drawCurrentText(surfaceColor);
+			
+			currentText = currentText + text;
+
+			drawCurrentText(pen.Color);
+			
+			OnUpdate(image);
+		}
+
+		public void drawTextBackspace()
+		{
+			if (currentText.Length > 0)
+			{
+				drawCurrentText(surfaceColor);
+
+				currentText = currentText.Remove(currentText.Length - 1,1);
+
+				drawCurrentText(pen.Color);
+
+				OnUpdate(image);
+			}
+		}
+		private void drawCurrentText(Color color)
+		{
+			
+			//Draw GDI+ strings directly to images.
+			Graphics g = Graphics.FromImage(image);
+			SizeF size = g.MeasureString(currentText, font);     
+			RectangleF drawRect = new RectangleF(contactPoint.X,contactPoint.Y,size.Width,size.Height);                
+			g.DrawString(currentText, font, new SolidBrush(color), drawRect);
+		}
+
+		public void clean()
+		{
+			//Erase all drawings.
+			Graphics g = Graphics.FromImage(image);
+			g.SmoothingMode = SmoothingMode.AntiAlias;
+			RectangleF r = new RectangleF(0,0,image.Width,image.Height);
+			g.FillRectangle(new SolidBrush(surfaceColor), r);		
+
+			OnUpdate(image);
+		}
+
+		public void erase(Point point)
+		{			
+			Graphics g = Graphics.FromImage(image);
+			g.SmoothingMode = SmoothingMode.AntiAlias;
+			g.DrawLine(new Pen(surfaceColor,eraserSize.Height),lastPoint,point);
+			// The box is centred horizontally, but its top is fixed at 15 above the point: with
+			// the 10x20 size it spans x-5..x+5 and y-15..y+5.
+			RectangleF r = new RectangleF(point.X-eraserSize.Width/2f,point.Y-15,eraserSize.Width,eraserSize.Height);
+			g.FillRectangle(new SolidBrush(surfaceColor),r);
+			lastPoint = point;
+
+			OnUpdate(image);
+		}
+	}
+}
