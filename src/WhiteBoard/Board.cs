@@ -248,6 +248,9 @@ namespace WhiteBoard
 
 		private void Board_Load(object sender, System.EventArgs e)
 		{	
+			// Mono raises Load once more after the hosting form is disposed below.
+			if (this.IsDisposed)
+				return;
 			// If the board file cannot be opened, the hosting form is closed.
 			if (! this.surface.open()){
 				MessageBox.Show("The Whiteboard is already open or it is set as read-only.","File already in use",MessageBoxButtons.OK,MessageBoxIcon.Error);

@@ -148,9 +148,7 @@ namespace WhiteBoard
 			button2.Visible = false;
 			// Move teh close button there
 			buttonClose.Left = button1.Right + 2;
-			// Width 34 spans help and button1 only, so the close button moved next to button1 is
-			// clipped off; widen this if the close button must stay visible.
-			this.Width = 34;
+			this.Width = buttonClose.Right + 2;
 		}
 
 		/// <summary>

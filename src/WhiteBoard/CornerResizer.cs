@@ -78,6 +78,14 @@ namespace WhiteBoard
 			parentForm = this.ParentForm;
 		}
 
+		private void CornerResizer_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			resize = true;
+			// The cursor's distance to the form's bottom-right corner, so the size is unchanged
+			// at the press.
+			clickPoint = new Point(parentForm.Right - Cursor.Position.X, parentForm.Bottom - Cursor.Position.Y);
+		}
+
 		private void CornerResizer_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			parentForm.Cursor = Cursors.SizeNWSE;

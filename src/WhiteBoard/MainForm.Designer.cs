@@ -379,6 +379,8 @@ namespace WhiteBoard
 				r.Inflate(-30,-30);
 				if (Screen.PrimaryScreen.Bounds.Contains(r))
 				{
+					// Mono centres a CenterScreen form after Load, which would move it off these bounds.
+					this.StartPosition = FormStartPosition.Manual;
 					this.Bounds = settingsManager.settings.bounds;
 				}
 				if (settingsManager.settings.maximized)
@@ -405,7 +407,9 @@ namespace WhiteBoard
 					settingsManager.settings.maximized = false;
 				}
 				this.WindowState = FormWindowState.Normal;
-				settingsManager.settings.bounds = this.Bounds; 
+				// Mono restores the window after this call returns, so Bounds may still be the
+				// maximized ones; RestoreBounds holds the non-maximized bounds.
+				settingsManager.settings.bounds = this.RestoreBounds; 
 				settingsManager.save();
 			}
 		}

@@ -26,6 +26,23 @@ namespace WhiteBoard
 		private FileStream stream;
 		private bool noSave;
 
+		public Surface(Rectangle bounds)
+		{
+			this.bounds = bounds;
+			this.surfaceColor = Color.White;
+			this.image = new Bitmap(bounds.Width,bounds.Height);
+			Graphics.FromImage(this.image).Clear(this.surfaceColor);
+			this.pen = new Pen(Color.Black,4);
+			this.font = new Font("Arial",16);
+			//Path for the board picture: ~/My Pictures/whiteboard.png
+			string picturesPath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
+			if (!Directory.Exists(picturesPath))
+			{
+				Directory.CreateDirectory(picturesPath);
+			}
+			this.filePath = Path.Combine(picturesPath,"whiteboard.png");
+		}
+
 		public void setColor(Color color)
 		{
 			pen.Color = color;
@@ -63,8 +80,9 @@ namespace WhiteBoard
 		{
 			if (!noSave)
 			{
-				// Writes at the stream's current position and does not truncate, so a smaller PNG
+				// Writes from the start of the stream and does not truncate, so a smaller PNG
 				// can leave old bytes after its end.
+				stream.Position = 0;
 				image.Save(stream,System.Drawing.Imaging.ImageFormat.Png);
 			}
 		}
