@@ -17,6 +17,7 @@ namespace WhiteBoard.Tests
 	/// </summary>
 	public class JobTests
 	{
+		private static string[] Tools = { "pictureRestRed", "pictureRestGreen", "pictureRestBlue", "pictureRestBlack", "pictureEraser" };
 		private List<MainForm> forms = new List<MainForm>();
 		private string boardFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), "whiteboard.png");
 		private string settingsFile = new SettingsManager().filePath;
@@ -58,7 +59,7 @@ namespace WhiteBoard.Tests
 				Assert.IsTrue(Get<Control>(form, name).Visible, name);
 			foreach (string name in new string[] { "buttonHelp", "button1", "button2", "buttonClose" })
 				Assert.IsTrue(Get<Control>(buttons, name).Visible, name);
-			foreach (string name in new string[] { "pictureRestRed", "pictureRestGreen", "pictureRestBlue", "pictureRestBlack", "pictureEraser" })
+			foreach (string name in Tools)
 				Assert.IsTrue(Get<Control>(board, name).Visible, name);
 			Assert.AreSame(Image(form), Get<PictureBox>(board, "frame").Image);
 			using (FileStream stream = new FileStream(this.boardFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
@@ -106,7 +107,7 @@ namespace WhiteBoard.Tests
 			Assert.AreEqual(Get<Control>(board, "pictureRestGreen").Bounds, slot.Bounds);
 			Assert.AreEqual(0, board.Controls.GetChildIndex(slot));
 			Raise(slot, "OnClick", EventArgs.Empty);
-			foreach (string name in new string[] { "pictureRestRed", "pictureRestGreen", "pictureRestBlue", "pictureRestBlack", "pictureEraser" })
+			foreach (string name in Tools)
 				Assert.IsTrue(Get<Control>(board, name).Visible, name);
 			Assert.AreEqual(Cursors.Arrow, board.Cursor);
 			Drag(form, new Point(20, 50), new Point(120, 50));
@@ -193,20 +194,20 @@ namespace WhiteBoard.Tests
 		{
 			MainForm form = Start();
 			ControlBoxButtons buttons = Get<ControlBoxButtons>(form, "controlBoxButtons1");
-			Raise(Get<Control>(buttons, "button1"), "OnClick", EventArgs.Empty);
+			Click(buttons, "button1");
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Minimized), "minimize");
 			form.WindowState = FormWindowState.Normal;
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Normal));
-			Raise(Get<Control>(buttons, "button2"), "OnClick", EventArgs.Empty);
+			Click(buttons, "button2");
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Maximized), "maximize");
-			Raise(Get<Control>(buttons, "button2"), "OnClick", EventArgs.Empty);
+			Click(buttons, "button2");
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Normal), "restore");
 			Raise(Get<Control>(form, "titleBar"), "OnDoubleClick", EventArgs.Empty);
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Maximized), "maximize by the title");
 			Raise(Get<Control>(form, "titleBar"), "OnDoubleClick", EventArgs.Empty);
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Normal), "restore by the title");
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			timer.Tick += delegate { timer.Stop(); Raise(Get<Control>(buttons, "buttonClose"), "OnClick", EventArgs.Empty); };
+			timer.Tick += delegate { timer.Stop(); Click(buttons, "buttonClose"); };
 			timer.Start();
 			// The program's message loop ends once the close button has closed the form.
 			Application.Run(form);
@@ -268,7 +269,7 @@ namespace WhiteBoard.Tests
 			Rectangle bounds = new Rectangle(100, 120, 700, 450);
 			form.Bounds = bounds;
 			Assert.IsTrue(Pump(() => form.Bounds == bounds));
-			Raise(Get<Control>(Get<ControlBoxButtons>(form, "controlBoxButtons1"), "button2"), "OnClick", EventArgs.Empty);
+			Click(Get<ControlBoxButtons>(form, "controlBoxButtons1"), "button2");
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Maximized));
 			Close(form);
 			MainForm again = Start();
@@ -334,7 +335,7 @@ namespace WhiteBoard.Tests
 		/// </summary>
 		private void Close(MainForm form)
 		{
-			Raise(Get<Control>(Get<ControlBoxButtons>(form, "controlBoxButtons1"), "buttonClose"), "OnClick", EventArgs.Empty);
+			Click(Get<ControlBoxButtons>(form, "controlBoxButtons1"), "buttonClose");
 			Assert.IsTrue(form.IsDisposed);
 			EndProgram(form);
 		}
@@ -348,7 +349,12 @@ namespace WhiteBoard.Tests
 
 		private static void Pick(MainForm form, string tool)
 		{
-			Raise(Get<Control>(Get<Board>(form, "board"), tool), "OnClick", EventArgs.Empty);
+			Click(Get<Board>(form, "board"), tool);
+		}
+
+		private static void Click(object owner, string control)
+		{
+			Raise(Get<Control>(owner, control), "OnClick", EventArgs.Empty);
 		}
 
 		private static void Drag(MainForm form, params Point[] points)
