@@ -165,8 +165,13 @@ namespace WhiteBoard
 			// 15x13 is the last pixel inside a 16x14 button, so the rectangle traces the border
 			// exactly.
 			g.DrawRectangle (p, 0, 0, 15, 13);
+			p.Dispose();
+			g.Dispose();
 
+			Image oldImage = picBox.Image;
 			picBox.Image = backImage;
+			if (oldImage != null)
+				oldImage.Dispose();
 		}
 
 		private void selectingButton(PictureBox picBox)
@@ -177,8 +182,13 @@ namespace WhiteBoard
 
 			Pen p = new Pen(Color.White, 1);
 			g.DrawRectangle (p, 0, 0, 15, 13);
+			p.Dispose();
+			g.Dispose();
 
+			Image oldImage = picBox.Image;
 			picBox.Image = backImage;
+			if (oldImage != null)
+				oldImage.Dispose();
 		}
 
 		private void setNormalButton(PictureBox picBox)

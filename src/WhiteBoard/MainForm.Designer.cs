@@ -333,6 +333,7 @@ namespace WhiteBoard
 			AboutBox about = new AboutBox();
 			about.StartPosition = FormStartPosition.CenterParent;
 			about.ShowDialog(this.Parent);
+			about.Dispose();
 		}
 
 		private void titleBar_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)

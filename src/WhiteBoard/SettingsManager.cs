@@ -52,17 +52,19 @@ namespace WhiteBoard
 				}
 				// FileMode.Create truncates any earlier file, so the record is rewritten whole
 				// each time.
-				Stream stream = new FileStream(filePath,FileMode.Create,FileAccess.Write, FileShare.None);
-				BinaryWriter writer = new BinaryWriter(stream);
-				// Record layout is four Int32 values (X, Y, Width, Height) then one Boolean;
-				// load() must read in this same order.
-				writer.Write(settings.bounds.X);
-				writer.Write(settings.bounds.Y);
-				writer.Write(settings.bounds.Width);
-				writer.Write(settings.bounds.Height);
-				writer.Write(settings.maximized);
-				writer.Flush();
-				stream.Close();
+				using (Stream stream = new FileStream(filePath,FileMode.Create,FileAccess.Write, FileShare.None))
+				{
+					BinaryWriter writer = new BinaryWriter(stream);
+					// Record layout is four Int32 values (X, Y, Width, Height) then one Boolean;
+					// load() must read in this same order.
+					writer.Write(settings.bounds.X);
+					writer.Write(settings.bounds.Y);
+					writer.Write(settings.bounds.Width);
+					writer.Write(settings.bounds.Height);
+					writer.Write(settings.maximized);
+					writer.Flush();
+					stream.Close();
+				}
 			}			
 			catch(Exception ex)
 			{
@@ -82,15 +84,17 @@ namespace WhiteBoard
 				settings = new Settings();
 				if (File.Exists(filePath))
 				{
-					Stream stream = new FileStream(filePath,FileMode.Open,FileAccess.Read, FileShare.Read);
-					BinaryReader reader = new BinaryReader(stream);
-					int x = reader.ReadInt32();
-					int y = reader.ReadInt32();
-					int width = reader.ReadInt32();
-					int height = reader.ReadInt32();
-					settings.bounds = new Rectangle(x,y,width,height);
-					settings.maximized = reader.ReadBoolean();
-					stream.Close();
+					using (Stream stream = new FileStream(filePath,FileMode.Open,FileAccess.Read, FileShare.Read))
+					{
+						BinaryReader reader = new BinaryReader(stream);
+						int x = reader.ReadInt32();
+						int y = reader.ReadInt32();
+						int width = reader.ReadInt32();
+						int height = reader.ReadInt32();
+						settings.bounds = new Rectangle(x,y,width,height);
+						settings.maximized = reader.ReadBoolean();
+						stream.Close();
+					}
 					// Only a complete read reaches here; a short or missing file returns false and
 					// callers keep their own bounds.
 					result = true;

@@ -51,12 +51,12 @@ namespace WhiteBoard
 		public bool open()
 		{
 			bool result = true;
-			if (!File.Exists(filePath))
-			{
-				image.Save(filePath);
-			}
 			try
 			{
+				if (!File.Exists(filePath))
+				{
+					image.Save(filePath);
+				}
 				// The stream is held open for the surface's lifetime because a bitmap read from a
 				// stream needs that stream kept open, and save() writes back through it.
 				stream = new FileStream(filePath,FileMode.Open,FileAccess.ReadWrite,FileShare.Read);
@@ -80,10 +80,11 @@ namespace WhiteBoard
 		{
 			if (!noSave)
 			{
-				// Writes from the start of the stream and does not truncate, so a smaller PNG
-				// can leave old bytes after its end.
+				// Writes from the start of the stream and cuts off what a longer earlier PNG left
+				// after the end.
 				stream.Position = 0;
 				image.Save(stream,System.Drawing.Imaging.ImageFormat.Png);
+				stream.SetLength(stream.Position);
 			}
 		}
 
@@ -107,7 +108,10 @@ namespace WhiteBoard
 			RectangleF r = new RectangleF(point.X-pen.Width/2,point.Y-pen.Width/2,pen.Width,pen.Width);
 			// With a 4-pixel pen at (10,10) this fills the circle from (8,8) to (12,12), covering
 			// the line's end cap.
-			g.FillEllipse(new SolidBrush(pen.Color), r);
+			SolidBrush brush = new SolidBrush(pen.Color);
+			g.FillEllipse(brush, r);
+			brush.Dispose();
+			g.Dispose();
 			
 			lastPoint = point;
 
@@ -165,11 +169,16 @@ namespace WhiteBoard
 		{			
 			Graphics g = Graphics.FromImage(image);
 			g.SmoothingMode = SmoothingMode.AntiAlias;
-			g.DrawLine(new Pen(surfaceColor,eraserSize.Height),lastPoint,point);
+			Pen eraserPen = new Pen(surfaceColor,eraserSize.Height);
+			g.DrawLine(eraserPen,lastPoint,point);
+			eraserPen.Dispose();
 			// The box is centred horizontally, but its top is fixed at 15 above the point: with
 			// the 10x20 size it spans x-5..x+5 and y-15..y+5.
 			RectangleF r = new RectangleF(point.X-eraserSize.Width/2f,point.Y-15,eraserSize.Width,eraserSize.Height);
-			g.FillRectangle(new SolidBrush(surfaceColor),r);
+			SolidBrush brush = new SolidBrush(surfaceColor);
+			g.FillRectangle(brush,r);
+			brush.Dispose();
+			g.Dispose();
 			lastPoint = point;
 
 			OnUpdate(image);

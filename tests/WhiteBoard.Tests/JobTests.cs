@@ -260,6 +260,14 @@ namespace WhiteBoard.Tests
 			MainForm again = Start();
 			Assert.AreEqual(Color.Red.ToArgb(), Image(again).GetPixel(70, 50).ToArgb());
 			Assert.IsTrue(Pump(() => again.Bounds == bounds), "bounds " + again.Bounds);
+			// A cleaned board makes a shorter file, with nothing of the longer one left after it.
+			Get<MenuItem>(again, "menuClean").PerformClick();
+			using (MemoryStream png = new MemoryStream())
+			{
+				Image(again).Save(png, System.Drawing.Imaging.ImageFormat.Png);
+				Close(again);
+				Assert.AreEqual(png.Length, new FileInfo(this.boardFile).Length);
+			}
 		}
 
 		[Test]
@@ -282,28 +290,11 @@ namespace WhiteBoard.Tests
 		public void J13_BoardFileInUseShowsTheMessageAndClosesTheWindow()
 		{
 			Start();
-			string caption = null;
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
-			{
-				foreach (Form open in Application.OpenForms)
-					if (open.Modal)
-					{
-						timer.Stop();
-						caption = open.Text;
-						open.Close();
-						return;
-					}
-			};
-			timer.Start();
-			MainForm second = new MainForm();
-			this.forms.Add(second);
-			second.Show();
-			Pump(() => second.IsDisposed);
-			timer.Dispose();
-			Assert.AreEqual("File already in use", caption);
-			Assert.IsTrue(second.IsDisposed);
+			Assert.AreEqual("File already in use", Refused(new MainForm()));
+			// A missing board file that can't be made in its folder is refused the same way.
+			MainForm third = new MainForm();
+			Get<Surface>(Get<Board>(third, "board"), "surface").filePath = Path.Combine(typeof(MainForm).Assembly.Location, "whiteboard.png");
+			Assert.AreEqual("File already in use", Refused(third));
 		}
 
 		[Test]
@@ -345,6 +336,34 @@ namespace WhiteBoard.Tests
 			FileStream stream = Get<FileStream>(Get<Surface>(Get<Board>(form, "board"), "surface"), "stream");
 			if (stream != null)
 				stream.Close();
+		}
+
+		/// <summary>
+		/// Shows the form and returns the caption of the message box that it raises before it closes.
+		/// </summary>
+		private string Refused(MainForm form)
+		{
+			string caption = null;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+					if (open.Modal)
+					{
+						timer.Stop();
+						caption = open.Text;
+						open.Close();
+						return;
+					}
+			};
+			timer.Start();
+			this.forms.Add(form);
+			form.Show();
+			Pump(() => form.IsDisposed);
+			timer.Dispose();
+			Assert.IsTrue(form.IsDisposed);
+			return caption;
 		}
 
 		private static void Pick(MainForm form, string tool)
