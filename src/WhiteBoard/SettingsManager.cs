@@ -63,7 +63,6 @@ namespace WhiteBoard
 					writer.Write(settings.bounds.Height);
 					writer.Write(settings.maximized);
 					writer.Flush();
-					stream.Close();
 				}
 			}			
 			catch(Exception ex)
@@ -93,7 +92,6 @@ namespace WhiteBoard
 						int height = reader.ReadInt32();
 						settings.bounds = new Rectangle(x,y,width,height);
 						settings.maximized = reader.ReadBoolean();
-						stream.Close();
 					}
 					// Only a complete read reaches here; a short or missing file returns false and
 					// callers keep their own bounds.
