@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 namespace WhiteBoard
 {
 	/// <summary>
-	/// Strip of four 16x14 picture buttons (help, button1, button2, close) that draw a hover or
+	/// Strip of four 16x14 picture buttons (help, minimize, maximize, close) that draw a hover or
 	/// press outline and raise an event per button when clicked.
 	/// </summary>
 	public class ControlBoxButtons : UserControl
@@ -26,8 +26,8 @@ namespace WhiteBoard
 
 	
 		#region UI stuff
-			private PictureBox button1;
-			private PictureBox button2;
+			private PictureBox buttonMin;
+			private PictureBox buttonMax;
 			private PictureBox buttonClose;
 			private PictureBox buttonHelp;
 		#endregion
@@ -61,41 +61,41 @@ namespace WhiteBoard
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(ControlBoxButtons));
-			this.button1 = new System.Windows.Forms.PictureBox();
-			this.button2 = new System.Windows.Forms.PictureBox();
+			this.buttonMin = new System.Windows.Forms.PictureBox();
+			this.buttonMax = new System.Windows.Forms.PictureBox();
 			this.buttonClose = new System.Windows.Forms.PictureBox();
 			this.buttonHelp = new System.Windows.Forms.PictureBox();
 			this.SuspendLayout();		
 			// 
-			// button1
+			// buttonMin
 			// 
-			this.button1.BackgroundImage = ((System.Drawing.Bitmap)(resources.GetObject("button1.BackgroundImage")));
-			this.button1.Location = new System.Drawing.Point(20, 1);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(16, 14);
-			this.button1.TabIndex = 0;
-			this.button1.TabStop = false;
-			this.button1.Click += new System.EventHandler(this.button1_Click);
-			this.button1.MouseEnter += new System.EventHandler(this.button_MouseEnter);
-			this.button1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.button_MouseUp);
-			this.button1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.button_MouseMove);
-			this.button1.MouseLeave += new System.EventHandler(this.button_MouseLeave);
-			this.button1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.button_MouseDown);
+			this.buttonMin.BackgroundImage = ((System.Drawing.Bitmap)(resources.GetObject("buttonMin.BackgroundImage")));
+			this.buttonMin.Location = new System.Drawing.Point(20, 1);
+			this.buttonMin.Name = "buttonMin";
+			this.buttonMin.Size = new System.Drawing.Size(16, 14);
+			this.buttonMin.TabIndex = 0;
+			this.buttonMin.TabStop = false;
+			this.buttonMin.Click += new System.EventHandler(this.buttonMin_Click);
+			this.buttonMin.MouseEnter += new System.EventHandler(this.button_MouseEnter);
+			this.buttonMin.MouseUp += new System.Windows.Forms.MouseEventHandler(this.button_MouseUp);
+			this.buttonMin.MouseMove += new System.Windows.Forms.MouseEventHandler(this.button_MouseMove);
+			this.buttonMin.MouseLeave += new System.EventHandler(this.button_MouseLeave);
+			this.buttonMin.MouseDown += new System.Windows.Forms.MouseEventHandler(this.button_MouseDown);
 			// 
-			// button2
+			// buttonMax
 			// 
-			this.button2.BackgroundImage = ((System.Drawing.Bitmap)(resources.GetObject("button2.BackgroundImage")));
-			this.button2.Location = new System.Drawing.Point(36, 1);
-			this.button2.Name = "button2";
-			this.button2.Size = new System.Drawing.Size(16, 14);
-			this.button2.TabIndex = 1;
-			this.button2.TabStop = false;
-			this.button2.Click += new System.EventHandler(this.button2_Click);
-			this.button2.MouseEnter += new System.EventHandler(this.button_MouseEnter);
-			this.button2.MouseUp += new System.Windows.Forms.MouseEventHandler(this.button_MouseUp);
-			this.button2.MouseMove += new System.Windows.Forms.MouseEventHandler(this.button_MouseMove);
-			this.button2.MouseLeave += new System.EventHandler(this.button_MouseLeave);
-			this.button2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.button_MouseDown);
+			this.buttonMax.BackgroundImage = ((System.Drawing.Bitmap)(resources.GetObject("buttonMax.BackgroundImage")));
+			this.buttonMax.Location = new System.Drawing.Point(36, 1);
+			this.buttonMax.Name = "buttonMax";
+			this.buttonMax.Size = new System.Drawing.Size(16, 14);
+			this.buttonMax.TabIndex = 1;
+			this.buttonMax.TabStop = false;
+			this.buttonMax.Click += new System.EventHandler(this.buttonMax_Click);
+			this.buttonMax.MouseEnter += new System.EventHandler(this.button_MouseEnter);
+			this.buttonMax.MouseUp += new System.Windows.Forms.MouseEventHandler(this.button_MouseUp);
+			this.buttonMax.MouseMove += new System.Windows.Forms.MouseEventHandler(this.button_MouseMove);
+			this.buttonMax.MouseLeave += new System.EventHandler(this.button_MouseLeave);
+			this.buttonMax.MouseDown += new System.Windows.Forms.MouseEventHandler(this.button_MouseDown);
 			// 
 			// buttonClose
 			// 
@@ -132,8 +132,8 @@ namespace WhiteBoard
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
 					this.buttonHelp,
 					this.buttonClose,
-					this.button2,
-					this.button1});
+					this.buttonMax,
+					this.buttonMin});
 			this.Name = "ControlBoxButtons";
 			this.Size = new System.Drawing.Size(72, 14);
 			this.ResumeLayout(false);
@@ -145,9 +145,9 @@ namespace WhiteBoard
 		public void noMaximize()
 		{
 			// Hide the maximize button
-			button2.Visible = false;
+			buttonMax.Visible = false;
 			// Move teh close button there
-			buttonClose.Left = button1.Right + 2;
+			buttonClose.Left = buttonMin.Right + 2;
 			this.Width = buttonClose.Right + 2;
 		}
 
@@ -196,14 +196,14 @@ namespace WhiteBoard
 			picBox.Image = null;
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void buttonMin_Click(object sender, System.EventArgs e)
 		{
 			// Raises the event with no null check, so a click with no subscriber throws; every
 			// event must be subscribed before the buttons are used.
 			OnMinButtonClick();
 		}
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void buttonMax_Click(object sender, System.EventArgs e)
 		{
 			OnMaxButtonClick();
 		}

@@ -57,7 +57,7 @@ namespace WhiteBoard.Tests
 			ControlBoxButtons buttons = Get<ControlBoxButtons>(form, "controlBoxButtons1");
 			foreach (string name in new string[] { "pictureFrameTop", "pictureFrameBottom", "pictureFrameLeft", "pictureFrameRight", "pictureCornerNW", "pictureCornerNE", "pictureCornerSW", "pictureCornerSE", "titleBar", "cornerResizer1" })
 				Assert.IsTrue(Get<Control>(form, name).Visible, name);
-			foreach (string name in new string[] { "buttonHelp", "button1", "button2", "buttonClose" })
+			foreach (string name in new string[] { "buttonHelp", "buttonMin", "buttonMax", "buttonClose" })
 				Assert.IsTrue(Get<Control>(buttons, name).Visible, name);
 			foreach (string name in Tools)
 				Assert.IsTrue(Get<Control>(board, name).Visible, name);
@@ -194,13 +194,13 @@ namespace WhiteBoard.Tests
 		{
 			MainForm form = Start();
 			ControlBoxButtons buttons = Get<ControlBoxButtons>(form, "controlBoxButtons1");
-			Click(buttons, "button1");
+			Click(buttons, "buttonMin");
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Minimized), "minimize");
 			form.WindowState = FormWindowState.Normal;
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Normal));
-			Click(buttons, "button2");
+			Click(buttons, "buttonMax");
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Maximized), "maximize");
-			Click(buttons, "button2");
+			Click(buttons, "buttonMax");
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Normal), "restore");
 			Raise(Get<Control>(form, "titleBar"), "OnDoubleClick", EventArgs.Empty);
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Maximized), "maximize by the title");
@@ -277,7 +277,7 @@ namespace WhiteBoard.Tests
 			Rectangle bounds = new Rectangle(100, 120, 700, 450);
 			form.Bounds = bounds;
 			Assert.IsTrue(Pump(() => form.Bounds == bounds));
-			Click(Get<ControlBoxButtons>(form, "controlBoxButtons1"), "button2");
+			Click(Get<ControlBoxButtons>(form, "controlBoxButtons1"), "buttonMax");
 			Assert.IsTrue(Pump(() => form.WindowState == FormWindowState.Maximized));
 			Close(form);
 			MainForm again = Start();
@@ -304,7 +304,7 @@ namespace WhiteBoard.Tests
 			ControlBoxButtons buttons = Get<ControlBoxButtons>(form, "controlBoxButtons1");
 			buttons.noMaximize();
 			Control close = Get<Control>(buttons, "buttonClose");
-			Assert.IsFalse(Get<Control>(buttons, "button2").Visible);
+			Assert.IsFalse(Get<Control>(buttons, "buttonMax").Visible);
 			Assert.IsTrue(close.Visible);
 			Assert.IsTrue(buttons.ClientRectangle.Contains(close.Bounds), "close button at " + close.Bounds + " in " + buttons.ClientRectangle);
 			Assert.AreSame(close, buttons.GetChildAtPoint(new Point(close.Left + close.Width / 2, close.Top + close.Height / 2)));
