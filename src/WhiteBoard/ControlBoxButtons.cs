@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 
 namespace WhiteBoard
 {
@@ -14,13 +13,9 @@ namespace WhiteBoard
 	{
 		#region Button Click event object
 			public delegate void ButtonClickHandler();
-			[method: MethodImpl(MethodImplOptions.Synchronized)]
 			public event ButtonClickHandler OnMinButtonClick;
-			[method: MethodImpl(MethodImplOptions.Synchronized)]
 			public event ButtonClickHandler OnMaxButtonClick;
-			[method: MethodImpl(MethodImplOptions.Synchronized)]
 			public event ButtonClickHandler OnCloseButtonClick;
-			[method: MethodImpl(MethodImplOptions.Synchronized)]
 			public event ButtonClickHandler OnHelpButtonClick;
 		#endregion
 
