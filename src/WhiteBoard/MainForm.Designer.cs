@@ -26,7 +26,7 @@ namespace WhiteBoard
 		private ControlBoxButtons controlBoxButtons1;
 		private CornerResizer cornerResizer1;
 		private Point titleBarStartPosition;
-		private MenuItem menuItem2;
+		private MenuItem menuItemSeparator;
 		private MenuItem menuClean;
 		private SettingsManager settingsManager;
 		/// <summary>
@@ -82,7 +82,7 @@ namespace WhiteBoard
 			this.menuItemAbout = new System.Windows.Forms.MenuItem();
 			this.cornerResizer1 = new WhiteBoard.CornerResizer();
 			this.menuClean = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
+			this.menuItemSeparator = new System.Windows.Forms.MenuItem();
 			this.SuspendLayout();
 			// 
 			// titleBar
@@ -218,7 +218,7 @@ namespace WhiteBoard
 			// 
 			this.helpMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					 this.menuClean,
-																					 this.menuItem2,
+																					 this.menuItemSeparator,
 																					 this.menuItemHelp,
 																					 this.menuItemAbout});
 			// 
@@ -248,10 +248,10 @@ namespace WhiteBoard
 			this.menuClean.Text = "Clean";
 			this.menuClean.Click += new System.EventHandler(this.menuClean_Click);
 			// 
-			// menuItem2
+			// menuItemSeparator
 			// 
-			this.menuItem2.Index = 1;
-			this.menuItem2.Text = "-";
+			this.menuItemSeparator.Index = 1;
+			this.menuItemSeparator.Text = "-";
 			// 
 			// MainForm
 			// 
