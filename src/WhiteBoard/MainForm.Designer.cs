@@ -33,7 +33,6 @@ namespace WhiteBoard
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		private bool selected = false;
 		private bool titleBarSelected = false;
 		public MainForm()
 		{
