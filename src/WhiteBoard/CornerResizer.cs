@@ -10,7 +10,7 @@ namespace WhiteBoard
 	/// </summary>
 	public partial class CornerResizer : System.Windows.Forms.UserControl
 	{
-		private System.Windows.Forms.PictureBox pictureBox1;
+		private System.Windows.Forms.PictureBox pictureGrip;
 		private System.ComponentModel.Container components = null;
 
 		public int minWidth = 580;
@@ -40,26 +40,26 @@ namespace WhiteBoard
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(CornerResizer));
-			this.pictureBox1 = new System.Windows.Forms.PictureBox();
+			this.pictureGrip = new System.Windows.Forms.PictureBox();
 			this.SuspendLayout();
 			// 
-			// pictureBox1
+			// pictureGrip
 			// 
-			this.pictureBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.pictureBox1.Image = ((System.Drawing.Bitmap)(resources.GetObject("pictureBox1.Image")));
-			this.pictureBox1.Name = "pictureBox1";
-			this.pictureBox1.Size = new System.Drawing.Size(20, 20);
-			this.pictureBox1.TabIndex = 0;
-			this.pictureBox1.TabStop = false;
-			this.pictureBox1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.CornerResizer_MouseUp);
-			this.pictureBox1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.CornerResizer_MouseMove);
-			this.pictureBox1.MouseLeave += new System.EventHandler(this.CornerResizer_MouseLeave);
-			this.pictureBox1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.CornerResizer_MouseDown);
+			this.pictureGrip.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.pictureGrip.Image = ((System.Drawing.Bitmap)(resources.GetObject("pictureGrip.Image")));
+			this.pictureGrip.Name = "pictureGrip";
+			this.pictureGrip.Size = new System.Drawing.Size(20, 20);
+			this.pictureGrip.TabIndex = 0;
+			this.pictureGrip.TabStop = false;
+			this.pictureGrip.MouseUp += new System.Windows.Forms.MouseEventHandler(this.CornerResizer_MouseUp);
+			this.pictureGrip.MouseMove += new System.Windows.Forms.MouseEventHandler(this.CornerResizer_MouseMove);
+			this.pictureGrip.MouseLeave += new System.EventHandler(this.CornerResizer_MouseLeave);
+			this.pictureGrip.MouseDown += new System.Windows.Forms.MouseEventHandler(this.CornerResizer_MouseDown);
 			// 
 			// CornerResizer
 			// 
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.pictureBox1});
+																		  this.pictureGrip});
 			this.Name = "CornerResizer";
 			this.Size = new System.Drawing.Size(20, 20);
 			this.Load += new System.EventHandler(this.CornerResizer_Load);
