@@ -4,7 +4,6 @@ namespace WhiteBoard
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using WhiteBoard;
 
 	/// <summary>
 	/// Summary description for Board.
